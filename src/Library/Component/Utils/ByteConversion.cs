@@ -67,8 +67,7 @@ namespace Lansano.Library.Component.Utils
         }
         /// <summary>
         /// Despite the name, this returns plain lowercase hex with no separators, e.g. {0x41, 0x0F}
-        /// gives "410f". The format string "x".PadLeft(2, '0') evaluates to "0x", a custom format
-        /// and not "x2".
+        /// gives "410f": each byte is written with the format "x2".
         /// </summary>
         public static string HexToAsciiString(byte[] input)
         {
@@ -77,7 +76,7 @@ namespace Lansano.Library.Component.Utils
             for (int i = 0; i <= input.GetUpperBound(0); i++)
             {
                 int value = int.Parse(input[i].ToString());
-                result += value.ToString("x".PadLeft(2, '0'));
+                result += value.ToString("x2");
             }
 
             return result;
