@@ -386,8 +386,8 @@ namespace Lansano.Library.Component.Utils
         }
 
         /// <summary>
-        /// Packs 14 ASCII characters into 12 bytes, since 2 + 12*6/8 = 11. Only 11 bytes are
-        /// allocated, and the loop runs 3 times.
+        /// Packs 14 ASCII characters into 11 bytes, since 2 + 12*6/8 = 11: the first two 6-bit codes
+        /// fill two bytes, the other twelve go four codes to three bytes, so the loop runs 3 times.
         /// </summary>
         public static byte[] EncodedStationId(byte[] dataIn)
         {
@@ -433,19 +433,20 @@ namespace Lansano.Library.Component.Utils
                 int baseIndex0 = i * 3 + 2;
                 int baseIndex1 = i * 3 + 3;
                 int baseIndex2 = i * 3 + 4;
+                int codeIndex = i * 4 + 2;
 
-                // Base Bits: working6BitLookup[baseIndex0]: 00aa aaaa
-                // Base Bits: working6BitLookup[baseIndex1]: 00bb bbbb
-                // Base Bits: working6BitLookup[baseIndex2]: 00cc cccc
+                // Base Bits: working6BitLookup[codeIndex]: 00aa aaaa
+                // Base Bits: working6BitLookup[codeIndex + 1]: 00bb bbbb
+                // Base Bits: working6BitLookup[codeIndex + 2]: 00cc cccc
 
-                outputData[baseIndex0] = (byte)(working6BitLookup[baseIndex0] << 2); // results in -> aaaa aa00
-                outputData[baseIndex0] = (byte)(outputData[baseIndex0] | (byte)(working6BitLookup[baseIndex1] >> 4)); // results in -> aaaa aabb
+                outputData[baseIndex0] = (byte)(working6BitLookup[codeIndex] << 2); // results in -> aaaa aa00
+                outputData[baseIndex0] = (byte)(outputData[baseIndex0] | (byte)(working6BitLookup[codeIndex + 1] >> 4)); // results in -> aaaa aabb
 
-                outputData[baseIndex1] = (byte)(working6BitLookup[baseIndex1] << 4); // results in -> bbbb 0000
-                outputData[baseIndex1] = (byte)(outputData[baseIndex1] | (byte)(working6BitLookup[baseIndex2] >> 2)); // results in -> bbbb cccc
+                outputData[baseIndex1] = (byte)(working6BitLookup[codeIndex + 1] << 4); // results in -> bbbb 0000
+                outputData[baseIndex1] = (byte)(outputData[baseIndex1] | (byte)(working6BitLookup[codeIndex + 2] >> 2)); // results in -> bbbb cccc
 
-                outputData[baseIndex2] = (byte)(working6BitLookup[baseIndex2] << 6); // results in -> cc00 0000
-                outputData[baseIndex2] = (byte)(outputData[baseIndex2] | working6BitLookup[baseIndex2 + 1]); // results in -> ccdd dddd
+                outputData[baseIndex2] = (byte)(working6BitLookup[codeIndex + 2] << 6); // results in -> cc00 0000
+                outputData[baseIndex2] = (byte)(outputData[baseIndex2] | working6BitLookup[codeIndex + 3]); // results in -> ccdd dddd
             }
 
             return outputData;
