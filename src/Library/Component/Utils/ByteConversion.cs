@@ -184,7 +184,7 @@ namespace Lansano.Library.Component.Utils
 
             for (int i = 0; i < data.Length; i++)
             {
-                int val = (int)data[i];
+                int val = data[i];
                 char c = Convert.ToChar(val);
                 retVal = retVal + c.ToString();
             }
@@ -308,8 +308,8 @@ namespace Lansano.Library.Component.Utils
                     // Each half is reversed so that the little-endian ToInt reads it as
                     // big-endian, then the result is masked to 32 bits so the sign does not spread
                     // into the high word.
-                    long v1 = (long)ToInt(Reverse(part1)) & 0xffffffffL;
-                    long v2 = (long)ToInt(Reverse(part2)) & 0xffffffffL;
+                    long v1 = ToInt(Reverse(part1)) & 0xffffffffL;
+                    long v2 = ToInt(Reverse(part2)) & 0xffffffffL;
 
                     val = (v1 << 32) | v2;
                 }
@@ -461,14 +461,14 @@ namespace Lansano.Library.Component.Utils
             int inverseEndianByteIntermediate = 0;
 
             // Swap the nibble order first
-            inverseEndianByteIntermediate = (int)(currentEndianByte & 0x80) >> 4;
-            inverseEndianByteIntermediate = inverseEndianByteIntermediate | (int)((currentEndianByte & 0x40) >> 4);
-            inverseEndianByteIntermediate = inverseEndianByteIntermediate | (int)((currentEndianByte & 0x20) >> 4);
-            inverseEndianByteIntermediate = inverseEndianByteIntermediate | (int)((currentEndianByte & 0x10) >> 4);
-            inverseEndianByteIntermediate = inverseEndianByteIntermediate | (int)((currentEndianByte & 0x08) << 4);
-            inverseEndianByteIntermediate = inverseEndianByteIntermediate | (int)((currentEndianByte & 0x04) << 4);
-            inverseEndianByteIntermediate = inverseEndianByteIntermediate | (int)((currentEndianByte & 0x02) << 4);
-            inverseEndianByteIntermediate = inverseEndianByteIntermediate | (int)((currentEndianByte & 0x01) << 4);
+            inverseEndianByteIntermediate = (currentEndianByte & 0x80) >> 4;
+            inverseEndianByteIntermediate = inverseEndianByteIntermediate | ((currentEndianByte & 0x40) >> 4);
+            inverseEndianByteIntermediate = inverseEndianByteIntermediate | ((currentEndianByte & 0x20) >> 4);
+            inverseEndianByteIntermediate = inverseEndianByteIntermediate | ((currentEndianByte & 0x10) >> 4);
+            inverseEndianByteIntermediate = inverseEndianByteIntermediate | ((currentEndianByte & 0x08) << 4);
+            inverseEndianByteIntermediate = inverseEndianByteIntermediate | ((currentEndianByte & 0x04) << 4);
+            inverseEndianByteIntermediate = inverseEndianByteIntermediate | ((currentEndianByte & 0x02) << 4);
+            inverseEndianByteIntermediate = inverseEndianByteIntermediate | ((currentEndianByte & 0x01) << 4);
 
             inverseEndianByte = (byte)inverseEndianByteIntermediate;
 
